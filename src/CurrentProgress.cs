@@ -1,0 +1,157 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows category progress as two ring halves and a percentage, resuming from angles and percent
+/// saved in PlayerPrefs.
+/// </summary>
+public class CurrentProgress : MonoBehaviour
+{
+
+    public static CurrentProgress Instance;
+    public int _z1c;
+    public int _z2c;
+    public int _percentc;
+    float z1c;
+    float z2c;
+    [SerializeField] private RectTransform firstHalf;
+    [SerializeField] private RectTransform secondHalf;
+    [SerializeField] private Text percentText;
+    [SerializeField] private Text categoryText;
+    public bool isCalculating = true;
+
+
+
+    void OnEnable()
+    {
+        if (PlayerPrefs.HasKey("_z1c"))
+        {
+            _z1c = PlayerPrefs.GetInt("_z1c");
+            _z2c = PlayerPrefs.GetInt("_z2c");
+        }
+        else
+        {
+            _z1c = 180;
+            _z2c = 180;
+        }
+        // The saved percent is reloaded only when LevelSaving.enter is 1; otherwise the field's
+        // current value starts the count.
+        if (LevelSaving.enter == 1)
+        {
+            if (PlayerPrefs.HasKey("_percentc"))
+            {
+                _percentc = PlayerPrefs.GetInt("_percentc");
+            }
+            else
+            {
+                _percentc = 0;
+            }
+            Debug.Log("onenable*****" + PlayerPrefs.GetInt("_percentc"));
+        }
+        SetProgress(_percentc / 100f);
+        Instance = this;
+    }
+
+    private void OnDisable()
+    {
+        if (PlayerPrefs.HasKey("_z1c"))
+        {
+            _z1c = PlayerPrefs.GetInt("_z1c");
+            _z2c = PlayerPrefs.GetInt("_z2c");
+        }
+        else
+        {
+            _z1c = 180;
+            _z2c = 180;
+        }
+        if (PlayerPrefs.HasKey("_percentc"))
+        {
+            _percentc = PlayerPrefs.GetInt("_percentc");
+        }
+        else
+        {
+            _percentc = 0;
+        }
+        SetProgress(_percentc / 100f);
+        Instance = this;
+    }
+
+
+    public void SetProgress(float percent)
+    {
+        isCalculating = true;
+        categoryText.text = string.Format("{0}", SingletonComponent<GameManager1>.Instance.categoryInfos[SingletonComponent<GameManager1>.Instance.ActiveCategoryNew].name).Trim('1');
+
+        if (SingletonComponent<GameManager1>.Instance.ActiveCategory != "Daily Puzzle")
+        {
+            percentText.text = "0%";
+            // The first half turns 180 to 0 over 0–50%, the second over 50–100%; 75% gives z1c 0
+            // and z2c 90.
+            z1c = Mathf.Lerp(180f, 0f, Mathf.Clamp01(percent * 2f));
+            z2c = Mathf.Lerp(180f, 0f, Mathf.Clamp01((percent - 0.5f) * 2f));
+        }
+
+        StartCoroutine(Fill(percent, z1c, z2c));
+        StartCoroutine(RingFill(z1c, z2c));
+    }
+
+    IEnumerator Fill(float percent, float z1, float z2)
+    {
+        if (_percentc > percent)
+        {
+            // Starting 10 below the target keeps the count rising, e.g. target 40 shows 30, 32 ...
+            // 40.
+            _percentc = Mathf.RoundToInt(percent * 100) - 10;
+        }
+        for (int i = _percentc; i <= Mathf.RoundToInt(percent * 100); i += 2)
+        {
+            percentText.text = Mathf.RoundToInt(i).ToString() + "%";
+            yield return new WaitForSeconds(.1f);
+        }
+        int temp = Mathf.RoundToInt(percent * 100);
+        _percentc = temp;
+        PlayerPrefs.SetInt("_percentc", _percentc);
+    }
+    IEnumerator RingFill(float z1, float z2)
+    {
+        // Turns 3 degrees per frame; the second half starts only after the first reaches its
+        // target.
+        for (float i = _z1c; i >= z1; i -= 3f)
+        {
+            firstHalf.localEulerAngles = new Vector3(firstHalf.localEulerAngles.x, firstHalf.localEulerAngles.y, i);
+            yield return new WaitForEndOfFrame();
+        }
+
+
+        for (float i = _z2c; i >= z2; i -= 3f)
+        {
+            secondHalf.localEulerAngles = new Vector3(secondHalf.localEulerAngles.x, secondHalf.localEulerAngles.y, i);
+            yield return new WaitForEndOfFrame();
+        }
+
+        _z1c = (int)z1;
+        _z2c = (int)z2;
+
+        Debug.Log("_z1= " + z1 + " _z2= " + z2);
+        // A full ring resets the saved angles to 180, so the next animation starts empty.
+        if (_z1c <= 0 && _z2c <= 0)
+        {
+            _z1c = 180;
+            _z2c = 180;
+        }
+        // If the stored angle was below 180 the loop never ran, so the half is set back here.
+        if (z1 == 180)
+        {
+            firstHalf.localEulerAngles = new Vector3(firstHalf.localEulerAngles.x, firstHalf.localEulerAngles.y, 180);
+        }
+
+        Debug.Log("_z1c" + string.Format("{0}", _z1c) + "_z2c" + string.Format("{0}", _z2c));
+        PlayerPrefs.SetInt("_z1c", _z1c);
+        PlayerPrefs.SetInt("_z2c", _z2c);
+
+        yield return new WaitForSeconds(0.01f);
+        isCalculating = false;
+    }
+}
