@@ -115,7 +115,8 @@ public class DailyReward : UIScreen
         }
 
 
-        StartCoroutine("BGExpanding");
+        // This popup is hidden next, which would stop its own coroutine, so the main screen expands.
+        UIScreenMain.instance.ExpandBG();
         GetComponent<UIController>().Hide();
         ShaderScreen.SetActive(false);
         UIScreenMain.instance.inmainscreen = false;

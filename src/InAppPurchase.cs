@@ -199,7 +199,7 @@ public class InAppPurchase : UIScreen
     }
     public void OnPurchaseRemoveAd()
     {
-        
+        Purchaser.instance.BuyProduct(4);
     }
     
     public void OnWatchVideoClick()

@@ -20,6 +20,7 @@ public class LevelSaving : MonoBehaviour
         {
             levelSavingInstance = this;
         }
+        enter = 1;
         if(!PlayerPrefs.HasKey("FBID"))
         {
             PlayerPrefs.SetString("FBID", string.Empty);

@@ -11,6 +11,8 @@ public class MainSceneController : MonoBehaviour
     void Start()
     {
         StaticClass.nativeShareLink = "https://play.google.com/store/apps/details?id=com.quasavex.wordtonic";
+        AchievementHandler.Activate();
+        OneSignal.IdsAvailable(id => LevelSaving.oneSignalId = id);
     }
 
     public void CallNativeShare()

@@ -1,0 +1,7 @@
+public static class LoginURL
+{
+    public static string requestURL
+    {
+        get { return ServerURL.address + "login"; }
+    }
+}

@@ -1,0 +1,7 @@
+public static class SendOneSignal
+{
+    public static string requestURL
+    {
+        get { return ServerURL.address + "onesignal"; }
+    }
+}

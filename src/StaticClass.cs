@@ -1,0 +1,4 @@
+public static class StaticClass
+{
+    public static string nativeShareLink;
+}

@@ -1,0 +1,9 @@
+public class Tween
+{
+    public enum TweenStyle
+    {
+        Linear,
+        EaseIn,
+        EaseOut
+    }
+}

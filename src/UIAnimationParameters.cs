@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class UIAnimationParameters
+{
+    public static Color fadeColor = Color.black;
+}
