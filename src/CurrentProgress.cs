@@ -111,6 +111,7 @@ public class CurrentProgress : MonoBehaviour
             yield return new WaitForSeconds(.1f);
         }
         int temp = Mathf.RoundToInt(percent * 100);
+        percentText.text = temp + "%";
         _percentc = temp;
         PlayerPrefs.SetInt("_percentc", _percentc);
     }

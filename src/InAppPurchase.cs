@@ -122,7 +122,7 @@ public class InAppPurchase : UIScreen
         // The loop runs while the scale is at or below 1.0, so it ends just above 1.0.
         while (MainScreen.localScale.x <= 1.0f)
         {
-            MainScreen.localScale = new Vector3(MainScreen.localScale.x + 0.006f, MainScreen.localScale.y + 0.006f, MainScreen.localScale.z - 0.006f);
+            MainScreen.localScale = new Vector3(MainScreen.localScale.x + 0.006f, MainScreen.localScale.y + 0.006f, MainScreen.localScale.z + 0.006f);
 
             if (i % SingletonComponent<UIScreenController>.Instance.AnimationSpeed == 0)
             {

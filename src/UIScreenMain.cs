@@ -327,7 +327,7 @@ public class UIScreenMain : UIScreen {
         // The loop runs until x passes 1, so the scale ends slightly above 1.
         while (MainScreen.localScale.x <= 1)
         {
-            MainScreen.localScale = new Vector3(MainScreen.localScale.x + 0.006f, MainScreen.localScale.y + 0.006f, MainScreen.localScale.z - 0.006f);
+            MainScreen.localScale = new Vector3(MainScreen.localScale.x + 0.006f, MainScreen.localScale.y + 0.006f, MainScreen.localScale.z + 0.006f);
             if (count % SingletonComponent<UIScreenController>.Instance.AnimationSpeed == 0)
             {
                 yield return null;

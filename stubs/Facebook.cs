@@ -72,7 +72,7 @@ namespace Facebook.Unity
 
         public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IShareResult> callback)
         {
-            Debug.Log("Facebook: share " + contentURL);
+            Debug.Log("Facebook: share " + contentURL.AbsoluteUri);
             callback(new Result("{\"posted\":true,\"id\":\"" + Guid.NewGuid().ToString("N") + "\"}"));
         }
 

@@ -387,7 +387,6 @@ namespace UnityEngine
         {
             foreach (var g in objects.ToList()) g.DestroyTree();
             loaded = false;
-            nextFrame.Clear();
             Time.time = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
