@@ -99,7 +99,7 @@ public class MainMenuTests : SceneTest
         Run("ExitGame.No", "wait 1");
         Assert.False(Shown("ExitGame.gameObject"));
         Assert.False(Shown("UIScreenMain.Blurbg"));
-        Assert.True(Scale >= 1);
+        Assert.True(Scale >= 1 && ((Vector3)Get("UIScreenMain.MainScreen.localScale")).z >= 1);
         bool quit = false;
         Action onQuit = () => quit = true;
         Application.quitting += onQuit;

@@ -75,6 +75,7 @@ public class SocialTests : SceneTest
         LeaderboardHandler.PostScore(5);
         Run("wait 0.05");
         Assert.Contains("Could Not Authenticate user", log.ToString());
+        Assert.DoesNotContain("leaderboards shown", log.ToString());
         PlayGamesPlatform.signInFails = false;
         LeaderboardHandler.PostScore(42);
         Run("wait 0.05");
