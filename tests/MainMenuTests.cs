@@ -145,7 +145,8 @@ public class MainMenuTests : SceneTest
         Restart();
         Run("wait 3", "DailyPuzzle.onClick");
         Assert.Equal("You have Completed\nToday's Puzzle.", Text("DailyPuzzleButton.infoText1"));
-        Assert.Equal((DateTime.Today.AddDays(1) - DateTime.Now).ToString("hh\\:mm"), Text("DailyPuzzleButton.timeText").Substring(0, 5));
+        var left = TimeSpan.ParseExact(Text("DailyPuzzleButton.timeText"), "hh\\:mm\\:ss", null);
+        Assert.InRange((DateTime.Today.AddDays(1) - DateTime.Now - left).TotalSeconds, -5, 5);
         Assert.False(((Button)Get("Button[PlayDailyPuzzle]")).interactable);
         Run("DailyPuzzleButton.OkClicked");
         Assert.False(Shown("UIScreen[dailypuzzlepopup].gameObject"));

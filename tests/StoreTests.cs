@@ -29,7 +29,7 @@ public class StoreTests : SceneTest
     [Fact]
     public void VideoWaitsFifteenMinutesCountingDown()
     {
-        PlayerPrefs.SetString("RewardedVideo", DateTime.Now.AddMinutes(-11).AddSeconds(-54.5).Ticks.ToString());
+        PlayerPrefs.SetString("RewardedVideo", DateTime.Now.AddMinutes(-11).AddSeconds(-54.2).Ticks.ToString());
         Start();
         Run("UIScreenMain.OnInAppClicked");
         Assert.False(VideoButtonOn);

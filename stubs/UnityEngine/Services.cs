@@ -17,7 +17,7 @@ namespace UnityEngine
         public static int frameCount;
     }
 
-    public enum KeyCode { None, Escape, Space, Return, Backspace, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { None, Escape, Space, Return }
 
     public static class Input
     {
