@@ -93,17 +93,19 @@ public class CurrentProgress : MonoBehaviour
             z2c = Mathf.Lerp(180f, 0f, Mathf.Clamp01((percent - 0.5f) * 2f));
         }
 
+        // Coroutines can't start on an inactive object, as in OnDisable; OnEnable starts them again.
+        if (!gameObject.activeInHierarchy) return;
         StartCoroutine(Fill(percent, z1c, z2c));
         StartCoroutine(RingFill(z1c, z2c));
     }
 
     IEnumerator Fill(float percent, float z1, float z2)
     {
-        if (_percentc > percent)
+        if (_percentc > Mathf.RoundToInt(percent * 100))
         {
-            // Starting 10 below the target keeps the count rising, e.g. target 40 shows 30, 32 ...
-            // 40.
-            _percentc = Mathf.RoundToInt(percent * 100) - 10;
+            // A lower target than the last shown starts 10 below it, and not under 0, so the count
+            // keeps rising, e.g. target 40 shows 30, 32 ... 40.
+            _percentc = Mathf.Max(0, Mathf.RoundToInt(percent * 100) - 10);
         }
         for (int i = _percentc; i <= Mathf.RoundToInt(percent * 100); i += 2)
         {
@@ -117,16 +119,16 @@ public class CurrentProgress : MonoBehaviour
     }
     IEnumerator RingFill(float z1, float z2)
     {
-        // Turns 3 degrees per frame; the second half starts only after the first reaches its
-        // target.
-        for (float i = _z1c; i >= z1; i -= 3f)
+        // Turns 3 degrees per frame toward the target, down to fill or up to empty; the second half
+        // starts only after the first reaches its target.
+        for (float i = _z1c, step = z1 < _z1c ? -3f : 3f; (i - z1) * step <= 0; i += step)
         {
             firstHalf.localEulerAngles = new Vector3(firstHalf.localEulerAngles.x, firstHalf.localEulerAngles.y, i);
             yield return new WaitForEndOfFrame();
         }
 
 
-        for (float i = _z2c; i >= z2; i -= 3f)
+        for (float i = _z2c, step = z2 < _z2c ? -3f : 3f; (i - z2) * step <= 0; i += step)
         {
             secondHalf.localEulerAngles = new Vector3(secondHalf.localEulerAngles.x, secondHalf.localEulerAngles.y, i);
             yield return new WaitForEndOfFrame();
@@ -142,7 +144,7 @@ public class CurrentProgress : MonoBehaviour
             _z1c = 180;
             _z2c = 180;
         }
-        // If the stored angle was below 180 the loop never ran, so the half is set back here.
+        // The loop stops within 3 degrees of its target, so an empty first half is set to 180 here.
         if (z1 == 180)
         {
             firstHalf.localEulerAngles = new Vector3(firstHalf.localEulerAngles.x, firstHalf.localEulerAngles.y, 180);

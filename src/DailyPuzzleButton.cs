@@ -48,7 +48,11 @@ public class DailyPuzzleButton : MonoBehaviour
     {
         if (System.DateTime.Now >= SingletonComponent<GameManager1>.Instance.NextDailyPuzzleAt)
         {
-            // Texts, OkButton and infoText2 set by the waiting branch are not reset here.
+            // OkButton, infoText2 and the title go back as Start leaves them; infoText1 keeps its
+            // text and place from the waiting branch.
+            OkButton.SetActive(false);
+            infoText2.gameObject.SetActive(false);
+            DailyPuzzleText.enabled = true;
             timeText.gameObject.SetActive(false);
             button.interactable = true;
             (ButtonContinue).SetActive(true);

@@ -40,6 +40,12 @@ public class DailyReward : UIScreen
             Day[i].GetComponent<Image>().color = new Color32(0, 170, 0, 255);
             TickofTheDay[i].SetActive(true);
         }
+        // Later days are cleared, as a streak that wrapped to day one left them marked.
+        for (int i = daycount; i < Day.Count; i++)
+        {
+            TickofTheDay[i].SetActive(false);
+            if (i > daycount) Day[i].GetComponent<Image>().color = Color.white;
+        }
     }
 
     void OnEnable()

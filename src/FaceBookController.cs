@@ -172,8 +172,9 @@ public class FaceBookController : MonoBehaviour
                                     }
                                     else
                                     {
-                                        // FBINVITE is not set here, so each successful request
-                                        // grants another 5 hints.
+                                        // FBINVITE is set, so only the first successful request
+                                        // grants the 5 hints.
+                                        PlayerPrefs.SetInt("FBINVITE", 1);
                                         int waedf = 5;
                                         SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, waedf);
 
@@ -243,6 +244,9 @@ public class FaceBookController : MonoBehaviour
                 
                 plus2Text.text = "+2";
                 fbButtonShare.SetActive(true);
+                // Linking grants the 10 hints the button offers, before the upload so the server keeps them.
+                SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 10);
+                SingletonComponent<GameManager1>.Instance.AddHint(10);
                 // The upload runs only once. FBConfigure becomes 1 afterwards, so later logins
                 // skip it.
                 if(PlayerPrefs.GetInt("FBConfigure")==0)

@@ -58,7 +58,8 @@ public class InAppPurchase : UIScreen
     }
     
     /// <summary>
-    /// Once 15 minutes have passed since the last video, the text is left as it is.
+    /// Once 15 minutes have passed since the last video, the button and icon come back as OnEnable
+    /// shows them.
     /// </summary>
     void Update()  //Decreasing Timer
     {
@@ -66,6 +67,9 @@ public class InAppPurchase : UIScreen
 
         if (diff > (15 * mintick))
         {
+            ButtonVideo.interactable = true;
+            timeText.gameObject.SetActive(false);
+            icon.SetActive(true);
             return;
         }
         // The remaining time is read as a DateTime so its Minute and Second fields give the

@@ -11,6 +11,7 @@ public class LevelSaving : MonoBehaviour
     public static int enter;
     public static string userID = string.Empty;
     public static string oneSignalId = string.Empty; 
+    private bool offlineChosen;
 
     private void Awake()
     {
@@ -47,13 +48,13 @@ public class LevelSaving : MonoBehaviour
     
     private void Update()
     {
-        // Re-evaluated every frame, so this overrides what SetofflineMode or a successful fetch
-        // wrote.
+        // Re-evaluated every frame, so this overrides what a successful fetch wrote; offline mode
+        // chosen through SetofflineMode stays while the network is up.
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             offlineMode = 1;
         }
-        else
+        else if (!offlineChosen)
         {
             offlineMode = 0;
         }
@@ -102,6 +103,7 @@ public class LevelSaving : MonoBehaviour
     public void SetofflineMode()
     {
         offlineMode = 1;
+        offlineChosen = true;
         networkErrorPopUp.SetActive(false);
     }
 

@@ -158,7 +158,7 @@ public class MainMenuTests : SceneTest
     }
 
     [Fact]
-    public void CategoryRingCountsUpAndResumesOnTheNextStart()
+    public void CategoryRingCountsUpResumesOnTheNextStartAndEmptiesForALowerTarget()
     {
         PlayerPrefs.SetInt("_percent", 60);
         SetDaysAgo("playdate", 0.5);
@@ -170,8 +170,14 @@ public class MainMenuTests : SceneTest
         Assert.Equal("60%", Text("CurrentProgress.percentText"));
         Assert.Equal(new[] { 60, 0, 144 }, new[] { "_percentc", "_z1c", "_z2c" }.Select(key => PlayerPrefs.GetInt(key)));
         Restart();
-        Assert.Equal("50%", Text("CurrentProgress.percentText"));
+        Assert.Equal("60%", Text("CurrentProgress.percentText"));
         Assert.Equal(0, ((Vector3)Get("CurrentProgress.firstHalf.localEulerAngles")).z);
+        PlayerPrefs.SetInt("_percent", 20);
+        Restart();
+        Run("wait 4");
+        Assert.Equal("20%", Text("CurrentProgress.percentText"));
+        Assert.Equal(new[] { 108f, 180f }, new[] { "first", "second" }.Select(half => ((Vector3)Get("CurrentProgress." + half + "Half.localEulerAngles")).z));
+        Assert.Equal(new[] { 20, 108, 180 }, new[] { "_percentc", "_z1c", "_z2c" }.Select(key => PlayerPrefs.GetInt(key)));
     }
 
     [Fact]

@@ -52,14 +52,15 @@ public class ServerTests : SceneTest
             ServerURL.address = address;
         }
         Assert.True(Shown("LevelSaving.networkErrorPopUp"));
-        Run("LevelSaving.SetofflineMode");
-        Assert.False(Shown("LevelSaving.networkErrorPopUp"));
         Application.internetReachability = NetworkReachability.NotReachable;
         Run("wait 0.05");
         Assert.Equal(1, LevelSaving.offlineMode);
         Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
         Run("wait 0.05");
         Assert.Equal(0, LevelSaving.offlineMode);
+        Run("LevelSaving.SetofflineMode", "wait 0.05");
+        Assert.False(Shown("LevelSaving.networkErrorPopUp"));
+        Assert.Equal(1, LevelSaving.offlineMode);
     }
 
     [Fact]

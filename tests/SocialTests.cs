@@ -10,7 +10,7 @@ using Xunit;
 public class SocialTests : SceneTest
 {
     [Fact]
-    public void FacebookLinkUploadsUnderTheFacebookIdOnce()
+    public void FacebookLinkGrantsTenHintsAndUploadsUnderTheFacebookIdOnce()
     {
         Start();
         Assert.Equal("Link +10", Text("FaceBookController.FBButtonText"));
@@ -25,23 +25,25 @@ public class SocialTests : SceneTest
         Assert.Equal("Invite +5", Text("FaceBookController.FBButtonText"));
         Assert.Equal("+2", Text("FaceBookController.plus2Text"));
         Assert.True(Shown("FaceBookController.fbButtonShare"));
+        Assert.Equal(13, Hints);
+        Assert.Equal("+10", Text("HintPopup.hintText"));
         Assert.Equal(fbId, PlayerPrefs.GetString("FBID"));
         Assert.Equal(1, PlayerPrefs.GetInt("FBConfigure"));
         Assert.Equal(fbId, LevelSaving.userID);
-        Assert.Contains("\"hints\":\"3\"", ServerRecord(fbId));
+        Assert.Contains("\"hints\":\"13\"", ServerRecord(fbId));
         PlayerPrefs.UseFile(null);
         PlayerPrefs.SetInt("FBLINK", 1);
         PlayerPrefs.SetString("FBID", fbId);
         Restart();
-        Assert.Equal(3, Hints);
+        Assert.Equal(13, Hints);
     }
 
     [Fact]
-    public void FacebookInviteGrantsFiveHintsWhenSent()
+    public void FacebookInviteGrantsFiveHintsOnceWhenSent()
     {
         PlayerPrefs.SetInt("FBLINK", 1);
         Start();
-        foreach (var answer in new[] { Answer.Cancelled, Answer.Failed, Answer.Success })
+        foreach (var answer in new[] { Answer.Cancelled, Answer.Failed, Answer.Success, Answer.Success })
         {
             FB.nextAnswer = answer;
             Run("FaceBookController.OnFbButtonClick");
@@ -58,10 +60,10 @@ public class SocialTests : SceneTest
         Assert.Equal(1, PlayerPrefs.GetInt("FBLINK"));
         FB.nextAnswer = Answer.Cancelled;
         Run("FaceBookController.FacebookShare");
-        Assert.Equal(0, Hints);
+        Assert.Equal(10, Hints);
         FB.nextAnswer = Answer.Success;
         Run("FaceBookController.FacebookShare");
-        Assert.Equal(2, Hints);
+        Assert.Equal(12, Hints);
         Assert.Equal("+2", Text("HintPopup.hintText"));
         Assert.Contains("&desc=I%20just%20completed%20Animals%20in%20Word%20Tonic.", log.ToString());
     }

@@ -44,5 +44,6 @@ namespace UnityEngine
         public static float Clamp01(float value) { return Math.Clamp(value, 0f, 1f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
+        public static int Max(int a, int b) { return Math.Max(a, b); }
     }
 }
