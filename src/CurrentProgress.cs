@@ -112,9 +112,9 @@ public class CurrentProgress : MonoBehaviour
             percentText.text = Mathf.RoundToInt(i).ToString() + "%";
             yield return new WaitForSeconds(.1f);
         }
-        int temp = Mathf.RoundToInt(percent * 100);
-        percentText.text = temp + "%";
-        _percentc = temp;
+        int target = Mathf.RoundToInt(percent * 100);
+        percentText.text = target + "%";
+        _percentc = target;
         PlayerPrefs.SetInt("_percentc", _percentc);
     }
     IEnumerator RingFill(float z1, float z2)

@@ -89,11 +89,11 @@ public class DailyReward : UIScreen
     public void onClaim()
     {
         SoundManager.instance.PlayTap();
-        string str = PlayerPrefs.GetString("playdate");
-        System.DateTime daysi = System.Convert.ToDateTime(str);
+        string playDate = PlayerPrefs.GetString("playdate");
+        System.DateTime lastClaim = System.Convert.ToDateTime(playDate);
         // Whole days only: a claim 23 hours after the previous one gives 0 and grants nothing.
-        int diffi = System.DateTime.Now.Subtract(daysi).Days;
-        if (diffi >= 1)
+        int daysSinceClaim = System.DateTime.Now.Subtract(lastClaim).Days;
+        if (daysSinceClaim >= 1)
         {
             var hintcount = reward[daycount];
 
@@ -105,7 +105,7 @@ public class DailyReward : UIScreen
             catch (System.Exception)
             {
                 PlayerPrefs.SetInt("daycount", daycount);
-                PlayerPrefs.SetString("playdate", str);
+                PlayerPrefs.SetString("playdate", playDate);
             }
             SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false,false, true, Tween.TweenStyle.EaseOut, null, hintcount);
             daycount++;

@@ -110,8 +110,7 @@ public class FaceBookController : MonoBehaviour
             // Setting FBLINK here also marks the account as linked, so later presses share again
             // rather than log in.
             PlayerPrefs.SetInt("FBLINK", 1);
-            int waedf = 2;
-            SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, waedf);
+            SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 2);
 
             SingletonComponent<GameManager1>.Instance.AddHint(2);
         }
@@ -175,8 +174,7 @@ public class FaceBookController : MonoBehaviour
                                         // FBINVITE is set, so only the first successful request
                                         // grants the 5 hints.
                                         PlayerPrefs.SetInt("FBINVITE", 1);
-                                        int waedf = 5;
-                                        SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, waedf);
+                                        SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 5);
 
                                         SingletonComponent<GameManager1>.Instance.AddHint(5);
                                     }
@@ -196,8 +194,7 @@ public class FaceBookController : MonoBehaviour
             if (!PlayerPrefs.HasKey("FBINVITE"))
             {
                 PlayerPrefs.SetInt("FBINVITE", 1);
-                int d = 10;
-                SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, d);
+                SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 10);
 
                 SingletonComponent<GameManager1>.Instance.AddHint(10);
                 plus10text.SetActive(false);

@@ -75,27 +75,27 @@ public class InAppPurchase : UIScreen
         // The remaining time is read as a DateTime so its Minute and Second fields give the
         // countdown. For example, 3 min 5 s left shows "03:05". Hours are never needed because the
         // gap is at most 15 minutes.
-        long v = (15 * mintick) - (ConvertDateTimeToTicks(System.DateTime.Now) - lastvideoticks);
-        System.DateTime dated = ConvertTicksToDateTime(v);
+        long remainingTicks = (15 * mintick) - (ConvertDateTimeToTicks(System.DateTime.Now) - lastvideoticks);
+        System.DateTime remaining = ConvertTicksToDateTime(remainingTicks);
 
 
         // Exactly one of these four branches matches, and each pads minutes and seconds below 10
         // with a leading zero.
-        if (dated.Minute >= 10 && dated.Second >= 10)
+        if (remaining.Minute >= 10 && remaining.Second >= 10)
         {
-            timeText.text = string.Format(" {0}:{1}", dated.Minute, dated.Second);
+            timeText.text = string.Format(" {0}:{1}", remaining.Minute, remaining.Second);
         }
-        if (dated.Minute < 10 && dated.Second >= 10)
+        if (remaining.Minute < 10 && remaining.Second >= 10)
         {
-            timeText.text = string.Format("0{0}:{1}", dated.Minute, dated.Second);
+            timeText.text = string.Format("0{0}:{1}", remaining.Minute, remaining.Second);
         }
-        if (dated.Minute >= 10 && dated.Second < 10)
+        if (remaining.Minute >= 10 && remaining.Second < 10)
         {
-            timeText.text = string.Format("{0}:0{1}", dated.Minute, dated.Second);
+            timeText.text = string.Format("{0}:0{1}", remaining.Minute, remaining.Second);
         }
-        if (dated.Minute < 10 && dated.Second < 10)
+        if (remaining.Minute < 10 && remaining.Second < 10)
         {
-            timeText.text = string.Format("0{0}:0{1}", dated.Minute, dated.Second);
+            timeText.text = string.Format("0{0}:0{1}", remaining.Minute, remaining.Second);
         }
     }
     void Start()

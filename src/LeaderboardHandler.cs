@@ -4,7 +4,7 @@ using GooglePlayGames.BasicApi;
 
 public class LeaderboardHandler
 {
-    public static string s = "YOUR_LEADERBOARD_ID";
+    public static string leaderboardId = "YOUR_LEADERBOARD_ID";
     /// <summary>
     /// True while an Authenticate call is pending. Show and post requests made meanwhile are
     /// dropped, not queued.
@@ -62,7 +62,7 @@ public class LeaderboardHandler
         Debug.Log("Checking user authentication");
         if (Social.localUser.authenticated)
         {
-            Social.ReportScore(score, s, (bool success) =>
+            Social.ReportScore(score, leaderboardId, (bool success) =>
             {
                 Debug.Log("Score post status: " + success);
             });
@@ -78,7 +78,7 @@ public class LeaderboardHandler
                 {
                     // The score captured by the lambda is posted only if sign-in succeeds. On
                     // failure it is discarded.
-                    Social.ReportScore(score, s, (bool status) =>
+                    Social.ReportScore(score, leaderboardId, (bool status) =>
                     {
                         Debug.Log("Score post status: " + status);
                     });

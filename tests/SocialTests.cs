@@ -83,7 +83,7 @@ public class SocialTests : SceneTest
         Run("wait 0.05");
         LeaderboardHandler.ShowLeaderboard();
         Assert.DoesNotContain("score 5 ", log.ToString());
-        Assert.Contains("Play Games: score 42 reported to " + LeaderboardHandler.s, log.ToString());
+        Assert.Contains("Play Games: score 42 reported to " + LeaderboardHandler.leaderboardId, log.ToString());
         Assert.Contains("Play Games: leaderboards shown", log.ToString());
     }
 
