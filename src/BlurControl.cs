@@ -15,7 +15,7 @@ public class BlurControl : MonoBehaviour
         value = 0.0f;
 
         // Initial set of values.
-        ((Renderer)transform.GetComponent<Renderer>()).material.SetFloat("_blurSizeXY", value);
+        transform.GetComponent<Renderer>().material.SetFloat("_blurSizeXY", value);
     }
  
     void Update()
@@ -32,7 +32,7 @@ public class BlurControl : MonoBehaviour
                 value = 20.0f;
  
             // Update to the shader.
-            ((Renderer)transform.GetComponent<Renderer>()).material.SetFloat("_blurSizeXY", value);            
+            transform.GetComponent<Renderer>().material.SetFloat("_blurSizeXY", value);            
         }
         else if(Input.GetButton("Down"))
         {
@@ -44,7 +44,7 @@ public class BlurControl : MonoBehaviour
                 value = 0.0f;
  
             // Update to the shader.
-            ((Renderer)transform.GetComponent<Renderer>()).material.SetFloat("_blurSizeXY", value);  
+            transform.GetComponent<Renderer>().material.SetFloat("_blurSizeXY", value);  
         }
     }
  

@@ -82,9 +82,9 @@ public class CurrentProgress : MonoBehaviour
     public void SetProgress(float percent)
     {
         isCalculating = true;
-        categoryText.text = string.Format("{0}", SingletonComponent<GameManager1>.Instance.categoryInfos[SingletonComponent<GameManager1>.Instance.ActiveCategoryNew].name).Trim('1');
+        categoryText.text = SingletonComponent<GameManager1>.Instance.categoryInfos[SingletonComponent<GameManager1>.Instance.ActiveCategoryNew].name.Trim('1');
 
-        if (SingletonComponent<GameManager1>.Instance.ActiveCategory != "Daily Puzzle")
+        if (SingletonComponent<GameManager1>.Instance.ActiveCategory != GameManager1.dailyPuzzleId)
         {
             percentText.text = "0%";
             // The first half turns 180 to 0 over 0–50%, the second over 50–100%; 75% gives z1c 0
@@ -109,7 +109,7 @@ public class CurrentProgress : MonoBehaviour
         }
         for (int i = _percentc; i <= Mathf.RoundToInt(percent * 100); i += 2)
         {
-            percentText.text = Mathf.RoundToInt(i).ToString() + "%";
+            percentText.text = i + "%";
             yield return new WaitForSeconds(.1f);
         }
         int target = Mathf.RoundToInt(percent * 100);
@@ -150,7 +150,7 @@ public class CurrentProgress : MonoBehaviour
             firstHalf.localEulerAngles = new Vector3(firstHalf.localEulerAngles.x, firstHalf.localEulerAngles.y, 180);
         }
 
-        Debug.Log("_z1c" + string.Format("{0}", _z1c) + "_z2c" + string.Format("{0}", _z2c));
+        Debug.Log("_z1c" + _z1c + "_z2c" + _z2c);
         PlayerPrefs.SetInt("_z1c", _z1c);
         PlayerPrefs.SetInt("_z2c", _z2c);
 

@@ -23,8 +23,6 @@ public class DailyPuzzleButton : MonoBehaviour
     private GameObject ButtonContinue;
     private Button button;
 
-
-    private int c;
     void Start()
     {
 
@@ -55,17 +53,17 @@ public class DailyPuzzleButton : MonoBehaviour
             DailyPuzzleText.enabled = true;
             timeText.gameObject.SetActive(false);
             button.interactable = true;
-            (ButtonContinue).SetActive(true);
+            ButtonContinue.SetActive(true);
         }
         else
         {
             OkButton.SetActive(true);
             infoText2.gameObject.SetActive(true);
             infoText1.rectTransform.SetLocalY(-550f);
-            infoText1.text = string.Format("You have Completed\nToday's Puzzle.");
+            infoText1.text = "You have Completed\nToday's Puzzle.";
             DailyPuzzleText.enabled = false;
             timeText.gameObject.SetActive(true);
-            (ButtonContinue).SetActive(false);
+            ButtonContinue.SetActive(false);
             infoText2.rectTransform.SetLocalY(-1150f);
             button.interactable = false;
             var timeSpan = SingletonComponent<GameManager1>.Instance.NextDailyPuzzleAt - System.DateTime.Now;

@@ -8,7 +8,6 @@ using UnityEngine.Networking;
 public class InAppPurchase : UIScreen
 {
     public static InAppPurchase Instance;
-    Text t;
     public static bool appcall = false;
     [SerializeField]
     private RectTransform MainScreen;
@@ -31,10 +30,9 @@ public class InAppPurchase : UIScreen
 
     private long lastvideoticks,ticks,diff;
     /// <summary>
-    /// 600,000,000 ticks of 100 ns each is one minute, so 15 * mintick is the 15-minute gap between
-    /// rewarded videos.
+    /// One minute in ticks, so 15 * mintick is the 15-minute gap between rewarded videos.
     /// </summary>
-    private long mintick = 600000000;
+    private long mintick = System.TimeSpan.TicksPerMinute;
     public static string lastvideoplayerprefs;
 
     void Awake()
@@ -44,17 +42,11 @@ public class InAppPurchase : UIScreen
 
     public static long ConvertDateTimeToTicks(System.DateTime dtInput)
     {
-
-        long lngDateTimeInTicks = 0;
-
-        lngDateTimeInTicks = dtInput.Ticks;
-
-        return lngDateTimeInTicks;
+        return dtInput.Ticks;
     }
     public static System.DateTime ConvertTicksToDateTime(long lticks)
     {
-        System.DateTime dtvalue = new System.DateTime(lticks);
-        return dtvalue;
+        return new System.DateTime(lticks);
     }
     
     /// <summary>

@@ -74,7 +74,7 @@ public class Localization
         }
 
 
-        return (keyValuePairs[localizationKey]).ToString();
+        return keyValuePairs[localizationKey].ToString();
     } 
     
 

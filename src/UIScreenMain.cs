@@ -98,7 +98,7 @@ public class UIScreenMain : UIScreen {
 
         // Daily puzzle levels are left out of both counts. For example, 12 of 48 completed gives
         // 0.25.
-        progressRing.SetProgress((float)completeLevelCount / (float)totalLevelCount);
+        progressRing.SetProgress((float)completeLevelCount / totalLevelCount);
        
         int value = 0;
         if (PlayerPrefs.HasKey("_percent")) {
@@ -342,7 +342,7 @@ public class UIScreenMain : UIScreen {
         offset = bottombuttons.transform.localPosition.y;
         DailyRewardScreen.SetActive(false);
         
-       float fixedaspectratio = (float)Screen.width / (float)Screen.height;
+       float fixedaspectratio = (float)Screen.width / Screen.height;
         // A ratio of 0.7 or more is a wide screen, where the scroll area is raised and scaled down
         // to fit.
         if (fixedaspectratio >= 0.7f)
