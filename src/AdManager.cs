@@ -62,10 +62,10 @@ public class AdManager : MonoBehaviour
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
         int hints = (int)args.Amount;
-        SingletonComponent<GameManager1>.Instance.AddHint(hints);
+        GameManager1.Instance.AddHint(hints);
         // InAppPurchase reads this to keep the next video 15 minutes away.
         PlayerPrefs.SetString("RewardedVideo", DateTime.Now.Ticks.ToString());
-        SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, hints);
+        UIScreenController.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, hints);
     }
 
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)

@@ -82,9 +82,9 @@ public class CurrentProgress : MonoBehaviour
     public void SetProgress(float percent)
     {
         isCalculating = true;
-        categoryText.text = SingletonComponent<GameManager1>.Instance.categoryInfos[SingletonComponent<GameManager1>.Instance.ActiveCategoryNew].name.Trim('1');
+        categoryText.text = GameManager1.Instance.categoryInfos[GameManager1.Instance.ActiveCategoryNew].name.Trim('1');
 
-        if (SingletonComponent<GameManager1>.Instance.ActiveCategory != GameManager1.dailyPuzzleId)
+        if (GameManager1.Instance.ActiveCategory != GameManager1.dailyPuzzleId)
         {
             percentText.text = "0%";
             // The first half turns 180 to 0 over 0–50%, the second over 50–100%; 75% gives z1c 0

@@ -29,7 +29,7 @@ public class DailyPuzzle : MonoBehaviour
         // Marks the main screen as left before the popup opens.
         UIScreenMain.instance.inmainscreen = false;
         SoundManager.instance.PlayTap();
-        SingletonComponent<UIScreenController>.Instance.Show("dailypuzzlepopup", false, false, true, Tween.TweenStyle.EaseOut, null, null);
+        UIScreenController.Instance.Show("dailypuzzlepopup", false, false, true, Tween.TweenStyle.EaseOut, null, null);
     }
 
 }

@@ -33,8 +33,8 @@ public class DailyPuzzleButton : MonoBehaviour
         button.onClick.AddListener(() =>
         {
             thisScreen.SetActive(false);
-            SingletonComponent<GameManager1>.Instance.StartDailyPuzzle();
-            SingletonComponent<UIScreenController>.Instance.Show("game", false, true, false, Tween.TweenStyle.EaseOut, null, null);
+            GameManager1.Instance.StartDailyPuzzle();
+            UIScreenController.Instance.Show("game", false, true, false, Tween.TweenStyle.EaseOut, null, null);
             blurbg.SetActive(false);
         });
         // Runs after button is fetched, which Update needs, so the first frame already shows the
@@ -44,7 +44,7 @@ public class DailyPuzzleButton : MonoBehaviour
 
     void Update()
     {
-        if (System.DateTime.Now >= SingletonComponent<GameManager1>.Instance.NextDailyPuzzleAt)
+        if (System.DateTime.Now >= GameManager1.Instance.NextDailyPuzzleAt)
         {
             // OkButton, infoText2 and the title go back as Start leaves them; infoText1 keeps its
             // text and place from the waiting branch.
@@ -66,7 +66,7 @@ public class DailyPuzzleButton : MonoBehaviour
             ButtonContinue.SetActive(false);
             infoText2.rectTransform.SetLocalY(-1150f);
             button.interactable = false;
-            var timeSpan = SingletonComponent<GameManager1>.Instance.NextDailyPuzzleAt - System.DateTime.Now;
+            var timeSpan = GameManager1.Instance.NextDailyPuzzleAt - System.DateTime.Now;
             // Only hours, minutes and seconds are shown, zero-padded; days drop out, so 1 day 2 h
             // 5 min shows 02:05:00.
             string hoursInDigits = string.Format("{0}{1}", (timeSpan.Hours < 10) ? "0" : string.Empty, timeSpan.Hours);

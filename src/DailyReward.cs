@@ -64,7 +64,7 @@ public class DailyReward : UIScreen
             MainScreen.localScale = new Vector3(MainScreen.localScale.x - 0.006f, MainScreen.localScale.y - 0.006f, MainScreen.localScale.z - 0.006f);
             // Yields only every AnimationSpeed steps, so a larger value runs more steps per frame
             // and animates faster.
-            if (tick % SingletonComponent<UIScreenController>.Instance.AnimationSpeed == 0)
+            if (tick % UIScreenController.Instance.AnimationSpeed == 0)
             {
                 yield return null;
             }
@@ -78,7 +78,7 @@ public class DailyReward : UIScreen
         {
 
             MainScreen.localScale = new Vector3(MainScreen.localScale.x + 0.006f, MainScreen.localScale.y + 0.006f, MainScreen.localScale.z + 0.006f);
-            if (tick % SingletonComponent<UIScreenController>.Instance.AnimationSpeed == 0)
+            if (tick % UIScreenController.Instance.AnimationSpeed == 0)
             {
                 yield return null;
             }
@@ -99,7 +99,7 @@ public class DailyReward : UIScreen
 
             try
             {
-                SingletonComponent<GameManager1>.Instance.AddHint(hintcount);
+                GameManager1.Instance.AddHint(hintcount);
             }
 
             catch (System.Exception)
@@ -107,7 +107,7 @@ public class DailyReward : UIScreen
                 PlayerPrefs.SetInt("daycount", daycount);
                 PlayerPrefs.SetString("playdate", playDate);
             }
-            SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false,false, true, Tween.TweenStyle.EaseOut, null, hintcount);
+            UIScreenController.Instance.Show("hintpopup", false,false, true, Tween.TweenStyle.EaseOut, null, hintcount);
             daycount++;
             // Wraps after the seventh reward so the streak restarts at 2 hints.
             if (daycount >= 7)

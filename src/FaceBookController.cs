@@ -89,7 +89,7 @@ public class FaceBookController : MonoBehaviour
 
             // Trim('1') strips '1' from both ends of the category name, so "Animals1" becomes
             // "Animals".
-            string customMessege = "I just completed " + SingletonComponent<GameManager1>.Instance.GetCategoryInfo(SingletonComponent<GameManager1>.Instance.ActiveCategory).name.Trim('1')+ " in Word Tonic. I am becoming a real word master. Can you do it too? {Play FREE}";
+            string customMessege = "I just completed " + GameManager1.Instance.GetCategoryInfo(GameManager1.Instance.ActiveCategory).name.Trim('1')+ " in Word Tonic. I am becoming a real word master. Can you do it too? {Play FREE}";
             // Each value is escaped so spaces, colons and braces survive as query parameters.
             FB.ShareLink(new Uri("http://www.wordgame.example/word_tonic/fbshare.php?img=" + Uri.EscapeDataString(imagelink.ToString()) + "&title=" + Uri.EscapeDataString(hyperlink) + "&desc=" + Uri.EscapeDataString(customMessege)), string.Empty, string.Empty, null, FBShareCallback);
         }
@@ -110,9 +110,9 @@ public class FaceBookController : MonoBehaviour
             // Setting FBLINK here also marks the account as linked, so later presses share again
             // rather than log in.
             PlayerPrefs.SetInt("FBLINK", 1);
-            SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 2);
+            UIScreenController.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 2);
 
-            SingletonComponent<GameManager1>.Instance.AddHint(2);
+            GameManager1.Instance.AddHint(2);
         }
     }
     // Start is called before the first frame update
@@ -174,9 +174,9 @@ public class FaceBookController : MonoBehaviour
                                         // FBINVITE is set, so only the first successful request
                                         // grants the 5 hints.
                                         PlayerPrefs.SetInt("FBINVITE", 1);
-                                        SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 5);
+                                        UIScreenController.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 5);
 
-                                        SingletonComponent<GameManager1>.Instance.AddHint(5);
+                                        GameManager1.Instance.AddHint(5);
                                     }
                                 });
             }
@@ -194,9 +194,9 @@ public class FaceBookController : MonoBehaviour
             if (!PlayerPrefs.HasKey("FBINVITE"))
             {
                 PlayerPrefs.SetInt("FBINVITE", 1);
-                SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 10);
+                UIScreenController.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 10);
 
-                SingletonComponent<GameManager1>.Instance.AddHint(10);
+                GameManager1.Instance.AddHint(10);
                 plus10text.SetActive(false);
 
             }
@@ -242,14 +242,14 @@ public class FaceBookController : MonoBehaviour
                 plus2Text.text = "+2";
                 fbButtonShare.SetActive(true);
                 // Linking grants the 10 hints the button offers, before the upload so the server keeps them.
-                SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 10);
-                SingletonComponent<GameManager1>.Instance.AddHint(10);
+                UIScreenController.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, 10);
+                GameManager1.Instance.AddHint(10);
                 // The upload runs only once. FBConfigure becomes 1 afterwards, so later logins
                 // skip it.
                 if(PlayerPrefs.GetInt("FBConfigure")==0)
                 {
                     PlayerPrefs.SetInt("InstalledJust", 0);
-                    SingletonComponent<GameManager1>.Instance.UploadUserData(accessToken.UserId);
+                    GameManager1.Instance.UploadUserData(accessToken.UserId);
                     PlayerPrefs.SetString("FBID", accessToken.UserId);
 
                     PlayerPrefs.SetInt("FBConfigure", 1);

@@ -104,7 +104,7 @@ public class InAppPurchase : UIScreen
         {
             MainScreen.localScale = new Vector3(MainScreen.localScale.x - 0.006f, MainScreen.localScale.y - 0.006f, MainScreen.localScale.z - 0.006f);
 
-            if (i % SingletonComponent<UIScreenController>.Instance.AnimationSpeed == 0)
+            if (i % UIScreenController.Instance.AnimationSpeed == 0)
             {
                 yield return null;
             }
@@ -120,7 +120,7 @@ public class InAppPurchase : UIScreen
         {
             MainScreen.localScale = new Vector3(MainScreen.localScale.x + 0.006f, MainScreen.localScale.y + 0.006f, MainScreen.localScale.z + 0.006f);
 
-            if (i % SingletonComponent<UIScreenController>.Instance.AnimationSpeed == 0)
+            if (i % UIScreenController.Instance.AnimationSpeed == 0)
             {
                 yield return null;
             }
@@ -208,13 +208,13 @@ public class InAppPurchase : UIScreen
         if (UIScreenMain.instance.inmainscreen == true && UIScreenMain.instance.frommainscreen == true)
         {
         }
-        if (UIScreenGame.ingamescreen == true && SingletonComponent<GameManager1>.Instance.fromGameScreen == true)
+        if (UIScreenGame.ingamescreen == true && GameManager1.Instance.fromGameScreen == true)
         {
         }
 
 
         SoundManager.instance.PlayTap();
-        SingletonComponent<UIScreenController>.Instance.Show(categoryName, false, false, true, Tween.TweenStyle.EaseIn, null, null);
+        UIScreenController.Instance.Show(categoryName, false, false, true, Tween.TweenStyle.EaseIn, null, null);
         gameObject.SetActive(true);
         blurbg.SetActive(true);
     }
@@ -229,11 +229,11 @@ public class InAppPurchase : UIScreen
             UIScreenGame.ingamescreen = false;
             UIScreenMain.instance.frommainscreen = false;
         }
-        if (UIScreenGame.ingamescreen == false && SingletonComponent<GameManager1>.Instance.fromGameScreen == true)
+        if (UIScreenGame.ingamescreen == false && GameManager1.Instance.fromGameScreen == true)
         {
             UIScreenGame.ingamescreen = true;
             UIScreenMain.instance.inmainscreen = false;
-            SingletonComponent<GameManager1>.Instance.fromGameScreen = false;
+            GameManager1.Instance.fromGameScreen = false;
         }
         // The main screen's background is expanded whichever screen the player returns to.
         UIScreenMain.instance.ExpandBG();

@@ -109,11 +109,11 @@ public class LevelSaving : MonoBehaviour
 
     public void UploadUserData()
     {
-        SingletonComponent<GameManager1>.Instance.UploadUserData("N/A");
+        GameManager1.Instance.UploadUserData("N/A");
     }
 
     public void LoadUserData(string playerData)
     {
-        SingletonComponent<GameManager1>.Instance.LoadUserData(playerData);
+        GameManager1.Instance.LoadUserData(playerData);
     }
 }

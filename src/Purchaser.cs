@@ -50,8 +50,8 @@ public class Purchaser : MonoBehaviour, IStoreListener
         Debug.Log("ProcessPurchase: PASS. Product: " + productIds[index]);
         if (index < hintCounts.Length)
         {
-            SingletonComponent<GameManager1>.Instance.AddHint(hintCounts[index]);
-            SingletonComponent<UIScreenController>.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, hintCounts[index]);
+            GameManager1.Instance.AddHint(hintCounts[index]);
+            UIScreenController.Instance.Show("hintpopup", false, false, true, Tween.TweenStyle.EaseOut, null, hintCounts[index]);
         }
         else
         {

@@ -19,6 +19,6 @@ public class UIScreenGame : UIScreen
     {
         InAppPurchase.Instance.showInAppScreen();
         ingamescreen = false;
-        SingletonComponent<GameManager1>.Instance.fromGameScreen = true;
+        GameManager1.Instance.fromGameScreen = true;
     }
 }

@@ -88,12 +88,12 @@ public class UIScreenMain : UIScreen {
 
         int totalLevelCount = 0;
         int completeLevelCount = 0;
-        for (int i = 0; i < SingletonComponent<GameManager1>.Instance.CategoryInfos.Count; i++) {
-            var category = SingletonComponent<GameManager1>.Instance.CategoryInfos[i];
+        for (int i = 0; i < GameManager1.Instance.CategoryInfos.Count; i++) {
+            var category = GameManager1.Instance.CategoryInfos[i];
             if (category.name == GameManager1.dailyPuzzleId)
                 continue;
             totalLevelCount += category.levelInfos.Count;
-            completeLevelCount += SingletonComponent<GameManager1>.Instance.GetCompletedLevelCount(category);
+            completeLevelCount += GameManager1.Instance.GetCompletedLevelCount(category);
         }
 
         // Daily puzzle levels are left out of both counts. For example, 12 of 48 completed gives
@@ -108,15 +108,15 @@ public class UIScreenMain : UIScreen {
         // The continue target is the first incomplete level in category order, skipping the daily
         // puzzle. If every level is complete, it falls back to level 0 of the first listed
         // category.
-        if (string.IsNullOrEmpty(SingletonComponent<GameManager1>.Instance.ActiveCategory) ||
-            SingletonComponent<GameManager1>.Instance.ActiveCategory == GameManager1.dailyPuzzleId) {
+        if (string.IsNullOrEmpty(GameManager1.Instance.ActiveCategory) ||
+            GameManager1.Instance.ActiveCategory == GameManager1.dailyPuzzleId) {
             bool found = false;
-            for (int i = 0; i < SingletonComponent<GameManager1>.Instance.CategoryInfos.Count; i++) {
-                var category = SingletonComponent<GameManager1>.Instance.CategoryInfos[i];
+            for (int i = 0; i < GameManager1.Instance.CategoryInfos.Count; i++) {
+                var category = GameManager1.Instance.CategoryInfos[i];
                 if (category.name == GameManager1.dailyPuzzleId)
                     continue;
                 for (int j = 0; j < category.levelInfos.Count; j++) {
-                    if (!SingletonComponent<GameManager1>.Instance.IsLevelCompleted(category, j)) {
+                    if (!GameManager1.Instance.IsLevelCompleted(category, j)) {
                         continueBtnCategory = category.name;
                         continueBtnLevelIndex = j;
                         found = true;
@@ -127,13 +127,13 @@ public class UIScreenMain : UIScreen {
                     break;
             }
             if (!found) {
-                continueBtnCategory = SingletonComponent<GameManager1>.Instance.CategoryInfos[0].name;
+                continueBtnCategory = GameManager1.Instance.CategoryInfos[0].name;
                 continueBtnLevelIndex = 0;
             }
         }
         else {
-            continueBtnCategory = SingletonComponent<GameManager1>.Instance.ActiveCategory;
-            continueBtnLevelIndex = SingletonComponent<GameManager1>.Instance.ActiveLevelIndex;
+            continueBtnCategory = GameManager1.Instance.ActiveCategory;
+            continueBtnLevelIndex = GameManager1.Instance.ActiveLevelIndex;
         }
 
         // "_percent" is stored as 0..100, and 45 becomes 0.45. A missing key leaves it at 0.
@@ -189,7 +189,7 @@ public class UIScreenMain : UIScreen {
         // current 19:59 the next evening gives 0, so no reward yet.
         if (difference.Days >= 1)
         {
-            SingletonComponent<UIScreenController>.Instance.Show("dailyrewardpopup", false, false, true, Tween.TweenStyle.Linear, null, null);
+            UIScreenController.Instance.Show("dailyrewardpopup", false, false, true, Tween.TweenStyle.Linear, null, null);
             DailyRewardScreen.SetActive(true);
             Blurbg.SetActive(true);
         }
@@ -213,7 +213,7 @@ public class UIScreenMain : UIScreen {
         yield return new WaitForSeconds(0.5f);
 
         CameraFade.StartAlphaFade(UIAnimationParameters.fadeColor, false, 0.7f, 0, () => {
-            SingletonComponent<UIScreenController>.Instance.Show("categories");
+            UIScreenController.Instance.Show("categories");
         });
     }
 
@@ -236,9 +236,9 @@ public class UIScreenMain : UIScreen {
             Buttons[i].SetActive(false);
         }
         Debug.Log("GameManager1.Instance.ActiveCategoryNew" + GameManager1.Instance.ActiveCategoryNew + " GameManager1.Instance.ActiveLevelNew" + GameManager1.Instance.ActiveLevelNew);
-        SingletonComponent<GameManager1>.Instance.StartLevel(SingletonComponent<GameManager1>.Instance.categoryInfos[SingletonComponent<GameManager1>.Instance.ActiveCategoryNew].name , SingletonComponent<GameManager1>.Instance.ActiveLevelNew);
+        GameManager1.Instance.StartLevel(GameManager1.Instance.categoryInfos[GameManager1.Instance.ActiveCategoryNew].name , GameManager1.Instance.ActiveLevelNew);
         PlayerPrefs.SetString("playdate", DateTime.Now.ToString());
-        SingletonComponent<UIScreenController>.Instance.Show("game");
+        UIScreenController.Instance.Show("game");
     }
 
     public void OnSettingsButtonClicked() {
@@ -294,7 +294,7 @@ public class UIScreenMain : UIScreen {
         // this screen is current.
         if (Input.GetKeyDown(KeyCode.Escape) && inmainscreen)
         {
-            SingletonComponent<UIScreenController>.Instance.Show("exit", false, false, true, Tween.TweenStyle.Linear, null, null);
+            UIScreenController.Instance.Show("exit", false, false, true, Tween.TweenStyle.Linear, null, null);
             ExitGamePopup.SetActive(true);
             Blurbg.SetActive(true);
             StartCoroutine("BGShrinking");
@@ -314,7 +314,7 @@ public class UIScreenMain : UIScreen {
         while (MainScreen.localScale.x > 0.9f)
         {
             MainScreen.localScale = new Vector3(MainScreen.localScale.x - 0.006f, MainScreen.localScale.y - 0.006f, MainScreen.localScale.z - 0.006f);
-            if (count % SingletonComponent<UIScreenController>.Instance.AnimationSpeed == 0)
+            if (count % UIScreenController.Instance.AnimationSpeed == 0)
             {
                 yield return null;
             }
@@ -328,7 +328,7 @@ public class UIScreenMain : UIScreen {
         while (MainScreen.localScale.x <= 1)
         {
             MainScreen.localScale = new Vector3(MainScreen.localScale.x + 0.006f, MainScreen.localScale.y + 0.006f, MainScreen.localScale.z + 0.006f);
-            if (count % SingletonComponent<UIScreenController>.Instance.AnimationSpeed == 0)
+            if (count % UIScreenController.Instance.AnimationSpeed == 0)
             {
                 yield return null;
             }
