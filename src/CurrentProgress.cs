@@ -101,18 +101,18 @@ public class CurrentProgress : MonoBehaviour
 
     IEnumerator Fill(float percent, float z1, float z2)
     {
-        if (_percentc > Mathf.RoundToInt(percent * 100))
+        int target = Mathf.RoundToInt(percent * 100);
+        if (_percentc > target)
         {
             // A lower target than the last shown starts 10 below it, and not under 0, so the count
             // keeps rising, e.g. target 40 shows 30, 32 ... 40.
-            _percentc = Mathf.Max(0, Mathf.RoundToInt(percent * 100) - 10);
+            _percentc = Mathf.Max(0, target - 10);
         }
-        for (int i = _percentc; i <= Mathf.RoundToInt(percent * 100); i += 2)
+        for (int i = _percentc; i <= target; i += 2)
         {
             percentText.text = i + "%";
             yield return new WaitForSeconds(.1f);
         }
-        int target = Mathf.RoundToInt(percent * 100);
         percentText.text = target + "%";
         _percentc = target;
         PlayerPrefs.SetInt("_percentc", _percentc);
